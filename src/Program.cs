@@ -51,18 +51,14 @@ namespace pic_bnw
       GraphABC.GraphABC.Window().Height = Picture.Height;
       GraphABC.GraphABC.Window().Width = Picture.Width;
       Picture.Draw(0, 0);
-      int b = 1;
-      int g = GraphABC.GraphABC.Window().Height;
-      for (b = 0; b < g; b = b + 1)
+      for (int y = 0; y < GraphABC.GraphABC.Window().Height; y++)
       {
-        int i = 1;
-        int j = GraphABC.GraphABC.Window().Width;
-        for (i = 0; i < j; i = i + 1)
+        for (int x = 0; x < GraphABC.GraphABC.Window().Width; x++)
         {
           // Each pixel is read back from the window after Picture.Draw, so the grayscale works on
           // what was drawn, not on the Picture object.
-          GrayLevel = grayout(GraphABC.GraphABC.GetRed(GraphABC.GraphABC.GetPixel(i, b)), GraphABC.GraphABC.GetGreen(GraphABC.GraphABC.GetPixel(i, b)), GraphABC.GraphABC.GetBlue(GraphABC.GraphABC.GetPixel(i, b)));
-          GraphABC.GraphABC.PutPixel(i, b, GraphABC.GraphABC.RGB((byte)GrayLevel, (byte)GrayLevel, (byte)GrayLevel));
+          GrayLevel = grayout(GraphABC.GraphABC.GetRed(GraphABC.GraphABC.GetPixel(x, y)), GraphABC.GraphABC.GetGreen(GraphABC.GraphABC.GetPixel(x, y)), GraphABC.GraphABC.GetBlue(GraphABC.GraphABC.GetPixel(x, y)));
+          GraphABC.GraphABC.PutPixel(x, y, GraphABC.GraphABC.RGB((byte)GrayLevel, (byte)GrayLevel, (byte)GrayLevel));
         }
       }
       // Path.GetDirectoryName returns null for a root path, so "" keeps Combine from failing; a
