@@ -51,9 +51,11 @@ namespace pic_bnw
       GraphABC.GraphABC.Window().Height = Picture.Height;
       GraphABC.GraphABC.Window().Width = Picture.Width;
       Picture.Draw(0, 0);
-      for (int y = 0; y < GraphABC.GraphABC.Window().Height; y++)
+      int height = GraphABC.GraphABC.Window().Height;
+      for (int y = 0; y < height; y++)
       {
-        for (int x = 0; x < GraphABC.GraphABC.Window().Width; x++)
+        int width = GraphABC.GraphABC.Window().Width;
+        for (int x = 0; x < width; x++)
         {
           // Each pixel is read back from the window after Picture.Draw, so the grayscale works on
           // what was drawn, not on the Picture object.
